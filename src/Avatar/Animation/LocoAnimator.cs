@@ -135,14 +135,14 @@ namespace JALVIVIK.Avatar.Animation
             get { return sitDown; }
             set
             {
+                sitDown = value;
+
                 //Speed and Direction Damp to 0 Imediately
                 if (sitDown)
                 {
                     Speed = 0;
                     Direction = 0;
                 }
-
-                sitDown = value;
             }
         }
         public bool Alert
@@ -218,6 +218,7 @@ namespace JALVIVIK.Avatar.Animation
 
             animator.SetFloat("Speed", speed);
             animator.SetFloat("Strafe", strafe);
+            animator.SetFloat("LookAround", lookAround);
             // Damped mode lets the Animator ease Direction over directionDump seconds.
             if (smoothData)
                 animator.SetFloat("Direction", direction, directionDump, Time.deltaTime);
