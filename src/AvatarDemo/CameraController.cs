@@ -25,9 +25,8 @@ namespace JALVIVIK.AvatarDemo
                 c.enabled = false;
                 SetAudio(c, false);
             }
-            // Only the camera is enabled here; its AudioListener stays off until Next or SetCamera
-            // is called.
             cameras[current].enabled = true;
+            SetAudio(cameras[current], true);
         }
 
         public void Next()
