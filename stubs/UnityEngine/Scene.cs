@@ -40,11 +40,6 @@ namespace UnityEngine
         {
             get { return 1024; }
         }
-
-        public static int height
-        {
-            get { return 768; }
-        }
     }
 
     public static class GUI
