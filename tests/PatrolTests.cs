@@ -17,11 +17,12 @@ namespace JALVIVIK.Tests
             LocoAvatar guard = CreateAvatar(CPAvatar.AIType.NPC, CreateCharacter("Guard"));
             Patrol patrol = guard.gameObject.AddComponent<Patrol>();
             patrol.mode = mode;
-            patrol.waypoints = points.Select(point => new GameObject("Waypoint").transform).ToArray();
-            for (int i = 0; i < points.Length; i++)
+            patrol.waypoints = points.Select(point =>
             {
-                patrol.waypoints[i].position = points[i];
-            }
+                Transform waypoint = new GameObject("Waypoint").transform;
+                waypoint.position = point;
+                return waypoint;
+            }).ToArray();
             return patrol;
         }
 
