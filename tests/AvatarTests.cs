@@ -168,15 +168,20 @@ namespace JALVIVIK.Tests
         }
 
         [Fact]
-        public void LookAroundReachesTheAnimatorAndUnknownNamesAreLogged()
+        public void LookAroundSitDownAndAlertReachTheAnimatorAndUnknownNamesAreLogged()
         {
             LocoAvatar avatar = CreateAvatar(CPAvatar.AIType.NPC, CreateCharacter("Hero"));
+            Animator animator = avatar.character.GetComponent<Animator>();
 
             avatar.avatarMale.SetFloat("LookAround", 3);
+            avatar.avatarMale.SitDown = true;
+            avatar.avatarMale.Alert = true;
             Host.Step(1);
             string log = Capture(() => avatar.avatarMale.SetBool("Jump", true));
 
-            Assert.Equal(3f, avatar.character.GetComponent<Animator>().GetFloat("LookAround"));
+            Assert.Equal(3f, animator.GetFloat("LookAround"));
+            Assert.True(animator.GetBool("SitDown"));
+            Assert.True(animator.GetBool("Alert"));
             Assert.Contains("Invalid parameter:Jump", log);
         }
     }

@@ -215,6 +215,8 @@ namespace JALVIVIK.Avatar.Animation
             animator.SetBool("Run", run);
             animator.SetBool("Stop", stop);
             animator.SetBool("Switch", switchDir);
+            animator.SetBool("SitDown", sitDown);
+            animator.SetBool("Alert", alert);
 
             animator.SetFloat("Speed", speed);
             animator.SetFloat("Strafe", strafe);
