@@ -102,6 +102,12 @@ namespace JALVIVIK.Tests
             Assert.False(other.activeSelf);
             avatar.enabled = true;
             Assert.True(other.activeSelf);
+
+            LocoAvatar late = CreateAvatar(CPAvatar.AIType.NPC, null);
+            late.SetType(CPAvatar.AnimType.FEMALE);
+            late.SetCharacter(CreateCharacter("Late"));
+            Assert.True(late.avatarFemale.enabled);
+            Assert.Same(late.character.GetComponent<Animator>(), late.avatarFemale.animator);
         }
 
         [Fact]

@@ -200,7 +200,8 @@ namespace JALVIVIK.Avatar
             avatarMale.enabled = false;
             avatarFemale.enabled = false;
 
-            if (currentAnimator)
+            // Without a character there is nothing to bind yet; SetCharacter binds it later.
+            if (currentAnimator && character != null)
             {
                 currentAnimator.enabled = true;
                 currentAnimator.BindAnimator(character.GetComponent<Animator>());
