@@ -73,8 +73,9 @@ namespace JALVIVIK.Avatar
 
         void Update()
         {
-            // Start may have run before any animator was enabled; retry each frame until one is.
-            if (locoAnimator == null)
+            // Start may have run before any animator was enabled, and SetType may have disabled the
+            // bound one; rebind each frame until an enabled one is found.
+            if (locoAnimator == null || !locoAnimator.enabled)
             {
                 ResetAnimator();
             }
@@ -166,11 +167,11 @@ namespace JALVIVIK.Avatar
 
         private void NextTarget()
         {
-            // Only logged; with one waypoint, TWO_WAY sets target to -1 and then 1, which is out
-            // of range.
+            // With one waypoint the target stays on it; TWO_WAY would otherwise go out of range.
             if (waypoints.Length < 2)
             {
                 Debug.LogError("You must provide at leaste 2 waypoints in " + name);
+                return;
             }
 
             if (mode == PatrolMode.LOOP)

@@ -13,8 +13,8 @@ namespace JALVIVIK.AvatarDemo
 		void OnTriggerEnter (Collider other) {
 			// Looked up by absolute hierarchy path on every trigger entry, so renaming these
 			// objects breaks this.
-			avatar= GameObject.Find("/Avatars/Player").GetComponent<LocoAvatar>();
-			game=GameObject.Find("/AvatarDemo").GetComponent<GameController>();
+			avatar= GameObject.Find("/Avatars/Player")?.GetComponent<LocoAvatar>();
+			game=GameObject.Find("/AvatarDemo")?.GetComponent<GameController>();
 			if(avatar==null || game==null){
 				Debug.LogError("Missing objects!! Please check the location of them!");
 				return;

@@ -44,13 +44,14 @@ namespace JALVIVIK.Avatar.Animation
 
         protected void SetController(String name)
         {
-            // Instantiates a copy so each avatar gets its own controller instance rather than
-            // sharing the loaded asset.
-            controller = (RuntimeAnimatorController)UnityEngine.Object.Instantiate(Resources.Load(name));
+            controller = (RuntimeAnimatorController)Resources.Load(name);
             if (controller == null)
             {
                 throw new System.ArgumentNullException("Cant find RuntimeAnimatorController:" + name);
             }
+            // Instantiates a copy so each avatar gets its own controller instance rather than
+            // sharing the loaded asset.
+            controller = (RuntimeAnimatorController)UnityEngine.Object.Instantiate(controller);
         }
 
 
