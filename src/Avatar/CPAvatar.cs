@@ -66,11 +66,11 @@ namespace JALVIVIK.Avatar
         /// </summary>
         protected virtual void Awake()
         {
-            avatarMale = (AvatarMaleAnimator)this.gameObject.GetComponent<AvatarMaleAnimator>();
+            avatarMale = this.gameObject.GetComponent<AvatarMaleAnimator>();
 
             if (avatarMale == null)
             {
-                avatarMale = (AvatarMaleAnimator)this.gameObject.AddComponent<AvatarMaleAnimator>();
+                avatarMale = this.gameObject.AddComponent<AvatarMaleAnimator>();
             }
             if (avatarMale == null)
             {
@@ -78,11 +78,11 @@ namespace JALVIVIK.Avatar
             }
 
 
-            avatarFemale = (AvatarFemaleAnimator)this.gameObject.GetComponent<AvatarFemaleAnimator>();
+            avatarFemale = this.gameObject.GetComponent<AvatarFemaleAnimator>();
 
             if (avatarFemale == null)
             {
-                avatarFemale = (AvatarFemaleAnimator)this.gameObject.AddComponent<AvatarFemaleAnimator>();
+                avatarFemale = this.gameObject.AddComponent<AvatarFemaleAnimator>();
             }
             if (avatarFemale == null)
             {
