@@ -215,8 +215,7 @@ namespace JALVIVIK.Avatar
             Vector3 v2 = q2 * Vector3.forward;
             float angle1 = Mathf.Atan2(v1.x, v1.z) * 180 / Mathf.PI;
             float angle2 = Mathf.Atan2(v2.x, v2.z) * 180 / Mathf.PI;
-            float res = Mathf.DeltaAngle(angle1, angle2);
-            return res;
+            return Mathf.DeltaAngle(angle1, angle2);
         }
     }
 }
